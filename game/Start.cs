@@ -61,9 +61,9 @@ public static class Start
                 Console.Error.WriteLine("Unknown word: " + word);
             }
         }
+        Input.held = keys;
         for (int i = 0; i < frames; i++)
         {
-            Input.held = keys;
             Input.down = i == 0 ? keys : new HashSet<KeyCode>();
             Engine.Frame(i == 0 ? () => clicks.ForEach(Click) : null);
         }
