@@ -140,7 +140,7 @@ public static class Start
         manager.withPistol = new Sprite();
         manager.withShotgun = new Sprite();
         player.AddComponent<PlayerStats>();
-        PlayerGUI gui = player.AddComponent<PlayerGUI>();
+        PlayerGUI gui = new GameObject("Canvas").AddComponent<PlayerGUI>();
         gui.Player = player;
         gui.playerHealth = new GameObject("PlayerHealth").AddComponent<Text>();
         gui.playerAmmo = new GameObject("PlayerAmmo").AddComponent<Text>();

@@ -16,19 +16,19 @@ public class PlayerGUI : MonoBehaviour
     void Update()
     {
         //Player Health UI
-         playerHealth.text = "" + Mathf.RoundToInt(gameObject.GetComponent<PlayerStats>().playerCurHealth) + "/" + Mathf.RoundToInt(gameObject.GetComponent<PlayerStats>().playerMaxHealth);
+         playerHealth.text = "" + Mathf.RoundToInt(Player.GetComponent<PlayerStats>().playerCurHealth) + "/" + Mathf.RoundToInt(Player.GetComponent<PlayerStats>().playerMaxHealth);
 
          //Weapon UI - Pistol Or Shotgun
          if(Player.GetComponent<PlayerManager>().CurGun == 1)
          {
              // The pistol shows an infinite reserve because its reload always refills the clip.
-             playerAmmo.text = "" + Mathf.RoundToInt(gameObject.GetComponent<PlayerManager>().PistolClip) + "/∞";
+             playerAmmo.text = "" + Mathf.RoundToInt(Player.GetComponent<PlayerManager>().PistolClip) + "/∞";
          }
 
          if(Player.GetComponent<PlayerManager>().CurGun == 2)
          {
              // Shows the clip against the total remaining, which includes the rounds in the clip.
-             playerAmmo.text = "" + Mathf.RoundToInt(gameObject.GetComponent<PlayerManager>().ShotgunClip) + "/" + Mathf.RoundToInt(gameObject.GetComponent<PlayerManager>().ShotgunAmmoTotal);
+             playerAmmo.text = "" + Mathf.RoundToInt(Player.GetComponent<PlayerManager>().ShotgunClip) + "/" + Mathf.RoundToInt(Player.GetComponent<PlayerManager>().ShotgunAmmoTotal);
          }
         
     }

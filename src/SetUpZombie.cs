@@ -13,7 +13,7 @@ public class SetUpZombie : MonoBehaviour
         // and the next line throws.
         Player = GameObject.FindGameObjectWithTag("Player");
         gameObject.GetComponent<ZombieAI>().player = Player.transform;
-        PlayerCheck = GameObject.FindGameObjectWithTag("Player");
+        PlayerCheck = gameObject;
         gameObject.GetComponent<ZombieAI>().playerCheck = PlayerCheck.transform;
     }
 

@@ -29,8 +29,8 @@ public class ZombieAI : MonoBehaviour
     {
         if (player != null)
         {
-        // Detection is centred on playerCheck, not on the zombie, so the radius is measured around
-        // that transform and only colliders on whatIsPlayer count.
+        // Detection is centred on playerCheck, the zombie's own transform, so the radius is measured
+        // around the zombie and only colliders on whatIsPlayer count.
         playerDetected = Physics2D.OverlapCircle(playerCheck.position, detectionRadius, whatIsPlayer);
         target = new Vector2(player.transform.position.x, player.transform.position.y);
   

@@ -177,6 +177,9 @@ public class GameTests
         Run("951");
         Assert.Equal(GameObject.Find("EnemySpawn").transform.position, Engine.Objects.Last().transform.position);
         Assert.Equal(2, Count("Zombie(Clone)"));
+        GameObject far = Zombie(0, -8, 2);
+        Run("50");
+        Assert.Equal(-8, far.transform.position.y, 3);
     }
 
     [Fact]
