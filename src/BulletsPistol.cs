@@ -48,7 +48,7 @@ public class BulletsPistol : MonoBehaviour
                     // A killed zombie drops shotgun ammo about 40 percent of the time.
                     if(Random.value <= 0.4)
                     {
-                        GameObject ShotgunAmmoInstance = Instantiate(ShotgunAmmo) as GameObject;
+                        GameObject ShotgunAmmoInstance = Instantiate(ShotgunAmmo);
                         ShotgunAmmoInstance.transform.position = col.transform.position;
                         ShotgunAmmoInstance.transform.rotation = col.transform.rotation;
                     }

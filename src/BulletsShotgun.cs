@@ -57,7 +57,7 @@ public class BulletsShotgun : MonoBehaviour
                  // Same drop chance as the pistol: about 40 percent per kill.
                  if(Random.value <= 0.4)
                 {
-                    GameObject ShotgunAmmoInstance = Instantiate(ShotgunAmmo) as GameObject;
+                    GameObject ShotgunAmmoInstance = Instantiate(ShotgunAmmo);
                     ShotgunAmmoInstance.transform.position = col.transform.position;
                     ShotgunAmmoInstance.transform.rotation = col.transform.rotation;
                 }

@@ -120,7 +120,7 @@ public class PlayerManager : MonoBehaviour
                     // Each click fires at most one bullet; holding the button does not repeat.
                     if (PistolClip > 0 && PistolReloading == false && PistolIsShooting == false)
                 {
-                    GameObject bulletInstance = Instantiate(PlayerBulletPistol) as GameObject;
+                    GameObject bulletInstance = Instantiate(PlayerBulletPistol);
                     bulletInstance.transform.position = PlayerBulletSpawn.transform.position;
                     // The bullet copies the spawn point's rotation, and bullets move along their
                     // own up axis.
@@ -152,7 +152,7 @@ public class PlayerManager : MonoBehaviour
                 // the rounds in the clip too.
                 if(ShotgunClip > 0  && ShotgunAmmoTotal > 0 && ShotgunReloading == false && ShotgunIsShooting == false)
                 {
-                    GameObject bulletInstance = Instantiate(PlayerBulletShotgun) as GameObject;
+                    GameObject bulletInstance = Instantiate(PlayerBulletShotgun);
                     bulletInstance.transform.position = PlayerBulletSpawn.transform.position;
                     bulletInstance.transform.rotation = PlayerBulletSpawn.transform.rotation;
                     ShotgunClip -= 1;

@@ -17,7 +17,7 @@ public class ZombieSpawner : MonoBehaviour
             // Setting isSpawning before the wait stops Update from starting a second coroutine, so
             // one zombie spawns every 20 seconds.
             yield return new WaitForSeconds(20);
-            GameObject spawnedEnemy = Instantiate(SpawnedEnemy) as GameObject;
+            GameObject spawnedEnemy = Instantiate(SpawnedEnemy);
             spawnedEnemy.transform.position = EnemySpawn.transform.position;
             isSpawning = false;
         }
