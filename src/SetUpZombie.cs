@@ -4,7 +4,6 @@ public class SetUpZombie : MonoBehaviour
 {
     
     GameObject Player;
-    GameObject PlayerCheck;
     
     // Start is called before the first frame update
     void Start()
@@ -13,8 +12,7 @@ public class SetUpZombie : MonoBehaviour
         // and the next line throws.
         Player = GameObject.FindGameObjectWithTag("Player");
         gameObject.GetComponent<ZombieAI>().player = Player.transform;
-        PlayerCheck = gameObject;
-        gameObject.GetComponent<ZombieAI>().playerCheck = PlayerCheck.transform;
+        gameObject.GetComponent<ZombieAI>().playerCheck = transform;
     }
 
     // Update is called once per frame
