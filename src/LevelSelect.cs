@@ -9,10 +9,9 @@ public class LevelSelect : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-       // TestLevel is already a Button, so GetComponent returns the Button on the same object.
-       Button testLevelButton = TestLevel.GetComponent<Button>(); //there is an onClick variable in the button component. 
+       //there is an onClick variable in the button component.
        //grabbing the onClick variable and getting the UnityEvent to connect to the function below "LoadTestLevel"
-       testLevelButton.onClick.AddListener(LoadTestLevel);
+       TestLevel.onClick.AddListener(LoadTestLevel);
     }
 
     // Update is called once per frame
