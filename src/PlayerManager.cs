@@ -246,8 +246,8 @@ public class PlayerManager : MonoBehaviour
         }
                 
         //Player Rotation
-        Vector3 difference = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 mouseWorldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Rotation uses the full mouse offset, including its Z from ScreenToWorldPoint.
-        transform.rotation = Quaternion.LookRotation(Vector3.forward, difference - transform.position);
+        transform.rotation = Quaternion.LookRotation(Vector3.forward, mouseWorldPosition - transform.position);
     }
 }
